@@ -1,0 +1,83 @@
+using System;
+
+using System.Runtime.InteropServices;
+
+using System.IO;
+
+using Microsoft.Win32.SafeHandles;
+
+using System.Text;
+
+
+
+namespace BarCodeLibrary
+
+{
+
+    public class ZebraGesigner
+    {
+        [StructLayout(LayoutKind.Sequential)]
+        private struct OVERLAPPED
+        {
+            int Internal;
+            int InternalHigh;
+            int Offset;
+            int OffSetHigh;
+            int hEvent;
+        }
+
+        [DllImportAttribute("kernel32.dll", SetLastError = true, CharSet = CharSet.Auto)]
+        private static extern SafeFileHandle CreateFile(
+            string lpFileName,
+            [MarshalAs(UnmanagedType.U4)] System.IO.FileAccess dwDesiredAccess,
+            [MarshalAs(UnmanagedType.U4)] FileShare dwShareMode,
+            IntPtr lpSecurityAttributes,
+            [MarshalAs(UnmanagedType.U4)] FileMode dwCreationDisposition,
+            [MarshalAs(UnmanagedType.U4)] FileAttributes dwFlagsAndAttributes,
+            IntPtr hTemplateFile);
+        private SafeFileHandle iHandle;
+        [DllImport("kernel32.dll")]
+        private static extern bool WriteFile(int hFile, byte[] lpBuffer, int nNumberOfBytesToWriter, out int lpNumberOfBytesWriten, out OVERLAPPED lpOverLapped);
+        [DllImport("kernel32.dll")]
+        private static extern bool CloseHandle(int hObject);
+
+        [DllImport("fnthex32.dll")]
+        public static extern int GETFONTHEX(string barcodeText, string fontName, int orient, int height, int width, int isBold, int isItalic, StringBuilder returnBarcodeCMD);
+
+        public bool Open(string pt)
+        {
+            iHandle = CreateFile(pt, FileAccess.ReadWrite, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero);
+            Console.WriteLine("opening: " + pt);
+            if (!iHandle.IsInvalid)
+            {
+                Console.WriteLine("opened " + pt);
+                return true;
+            }
+            else
+            {
+                Console.WriteLine(Marshal.GetLastWin32Error().ToString());
+                Console.WriteLine(pt + " not opened ..");
+                return false;
+            }
+        }
+
+        public bool Write(string MyString)
+        {
+            FileStream filestrem = new FileStream(iHandle, FileAccess.Write, 1);
+            StreamWriter sw = new StreamWriter(filestrem);
+            sw.AutoFlush = false;
+            sw.WriteLine(MyString);
+            sw.Flush();
+            sw.Close();
+            filestrem.Close();
+            return true;
+        }
+
+        public bool Close()
+        {
+            iHandle.Close();
+            return true;
+        }
+    }
+
+}
