@@ -64,7 +64,7 @@ namespace BarCodeLibrary
         public bool Write(string MyString)
         {
             FileStream filestrem = new FileStream(iHandle, FileAccess.Write, 1);
-            StreamWriter sw = new StreamWriter(filestrem);
+            StreamWriter sw = new StreamWriter(filestrem, Encoding.Latin1);
             sw.AutoFlush = false;
             sw.WriteLine(MyString);
             sw.Flush();
