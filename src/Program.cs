@@ -10,7 +10,7 @@ namespace BarCodeLibrary
         {
             Console.WriteLine(args.Length);
 
-            ZebraGesigner gesigner;
+            ZebraDesigner designer;
             var destination = "LPT1";
             var prnData = new String(new[] { Convert.ToChar(27), 'p', Convert.ToChar(0), Convert.ToChar(60), Convert.ToChar(255) });
             if (args.Length == 1)
@@ -39,14 +39,14 @@ namespace BarCodeLibrary
                 }
             }
 
-            gesigner = new ZebraGesigner();
+            designer = new ZebraDesigner();
             
             Console.WriteLine(prnData);
-            bool open = gesigner.Open(destination);
+            bool open = designer.Open(destination);
             if (open)
             {
-                gesigner.Write(prnData);
-                gesigner.Close();
+                designer.Write(prnData);
+                designer.Close();
             }
         }
     }

@@ -1,4 +1,4 @@
-/* Stand-in for kernel32.dll on Linux: only CreateFile, the one call ZebraGesigner makes.
+/* Stand-in for kernel32.dll on Linux: only CreateFile, the one call ZebraDesigner makes.
    A port is a file: its name is opened as a path with open(2) and the descriptor is returned,
    or -1 with errno set. Share mode, security, flags and template are not used. */
 #include <fcntl.h>

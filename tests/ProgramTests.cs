@@ -20,7 +20,7 @@ namespace BarCodeLibrary.Tests
             Console.SetOut(output);
             try
             {
-                typeof(ZebraGesigner).Assembly.EntryPoint.Invoke(null, new object[] { args });
+                typeof(ZebraDesigner).Assembly.EntryPoint.Invoke(null, new object[] { args });
             }
             finally
             {

@@ -14,7 +14,7 @@ namespace BarCodeLibrary
 
 {
 
-    public class ZebraGesigner
+    public class ZebraDesigner
     {
         [StructLayout(LayoutKind.Sequential)]
         private struct OVERLAPPED
