@@ -22,7 +22,7 @@ namespace BarCodeLibrary
             int Internal;
             int InternalHigh;
             int Offset;
-            int OffSetHigh;
+            int OffsetHigh;
             int hEvent;
         }
 
@@ -37,7 +37,7 @@ namespace BarCodeLibrary
             IntPtr hTemplateFile);
         private SafeFileHandle iHandle;
         [DllImport("kernel32.dll")]
-        private static extern bool WriteFile(int hFile, byte[] lpBuffer, int nNumberOfBytesToWriter, out int lpNumberOfBytesWriten, out OVERLAPPED lpOverLapped);
+        private static extern bool WriteFile(int hFile, byte[] lpBuffer, int nNumberOfBytesToWrite, out int lpNumberOfBytesWritten, out OVERLAPPED lpOverlapped);
         [DllImport("kernel32.dll")]
         private static extern bool CloseHandle(int hObject);
 
