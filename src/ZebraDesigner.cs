@@ -63,13 +63,13 @@ namespace BarCodeLibrary
 
         public bool Write(string MyString)
         {
-            FileStream filestrem = new FileStream(iHandle, FileAccess.Write, 1);
-            StreamWriter sw = new StreamWriter(filestrem, Encoding.Latin1);
+            FileStream fileStream = new FileStream(iHandle, FileAccess.Write, 1);
+            StreamWriter sw = new StreamWriter(fileStream, Encoding.Latin1);
             sw.AutoFlush = false;
             sw.WriteLine(MyString);
             sw.Flush();
             sw.Close();
-            filestrem.Close();
+            fileStream.Close();
             return true;
         }
 
