@@ -46,7 +46,7 @@ namespace BarCodeLibrary
 
         public bool Open(string pt)
         {
-            iHandle = CreateFile(pt, FileAccess.ReadWrite, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero);
+            iHandle = CreateFile(pt, FileAccess.ReadWrite, FileShare.None, IntPtr.Zero, FileMode.OpenOrCreate, FileAttributes.None, IntPtr.Zero);
             Console.WriteLine("opening: " + pt);
             if (!iHandle.IsInvalid)
             {
